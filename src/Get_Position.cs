@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Get_Position : MonoBehaviour
+{
+	public GameObject Looking;
+	public Get_Position()
+	{
+		
+	}
+	
+	void Start()
+	{
+		
+	}
+	
+	void OnDisable()
+	{
+		// On disable, moves Looking to this object's position. Looking must be assigned.
+		Looking.transform.position = gameObject.transform.position;
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class TribesTrigger : MonoBehaviour
+{
+	public TribesTrigger()
+	{
+		
+	}
+	
+	void Start()
+	{
+		
+	}
+	
+	void Update()
+	{
+		
+	}
+	
+	void OnTriggerEnter(Collider col)
+	{
+		if (col.gameObject.tag == "Player")
+		{
+			// Touching this trigger fails the level without setting a failure cause.
+			GameManager.Level_Failed = true;
+		}
+		
+	}
+}
