@@ -90,6 +90,17 @@ public class Fade : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Switches this object on and runs CruiseScene on the given objects.
+	/// </summary>
+	public void Fade_Func(GameObject[] To_Activate, GameObject[] To_DeActivate)
+	{
+		ObjectsToActivate = To_Activate;
+		ObjectsToDeActivate = To_DeActivate;
+		gameObject.SetActive (true);
+		StartCoroutine ("CruiseScene");
+	}
+
+	/// <summary>
 	/// Fades in at once without the waits of the other sequences and never changes the task.
 	/// </summary>
 	public IEnumerator CruiseScene()
