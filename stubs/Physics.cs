@@ -98,11 +98,11 @@ namespace UnityEngine
 
 		static void Tell(Collider a, Collider b, string message, bool trigger)
 		{
-			foreach (var (self, other) in new[] { (a, b), (b, a) })
+			foreach (var (to, other) in new[] { (a, b), (b, a) })
 			{
-				if (self)
+				if (to && to.gameObject.activeSelf)
 				{
-					self.gameObject.SendMessage(message, trigger ? other : (object)new Collision { gameObject = other.gameObject });
+					to.gameObject.SendMessage(message, trigger ? other : (object)new Collision { gameObject = other.gameObject });
 				}
 			}
 		}

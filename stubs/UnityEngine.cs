@@ -287,7 +287,7 @@ namespace UnityEngine
 		internal static List<Routine> Routines = new List<Routine>();
 		internal static List<GameObject> Doomed = new List<GameObject>();
 		internal static bool Loading;
-		public static int Frame { get; private set; }
+		internal static int Frame;
 
 		/// <summary>Builds a scene as Unity loads one: Awake and OnEnable once every object is set up.</summary>
 		public static void Build(Action build)

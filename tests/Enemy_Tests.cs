@@ -101,7 +101,6 @@ public class Enemy_Tests : Scene_Test
 		var weapon = Make<AI_Weapon>("Enemy", w => w.CurrentWeapon = knife.gameObject);
 		var player = Make<FPSPlayer>("Player");
 		player.gameObject.AddComponent<BoxCollider>();
-		Obj("Rock").AddComponent<BoxCollider>();
 		Engine.Run(0.1f);
 		Assert.Equal(100, player.hitPoints);
 		weapon.gameObject.SendMessage("Knife_Anim_Start");

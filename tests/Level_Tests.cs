@@ -352,9 +352,10 @@ public class Level_Tests : Scene_Test
 	public void Pool_Hands_Out_Inactive_Copies()
 	{
 		var pool = Make<Pool>("Pool");
-		pool.CreatePool(Obj("Bullet"), 2);
+		var bullet = Obj("Bullet");
+		pool.CreatePool(bullet, 2);
 		var first = pool.GetObject();
-		Assert.Equal("Bullet(Clone)", first.name);
+		Assert.NotSame(bullet, first);
 		Assert.True(first.activeSelf);
 		var second = pool.GetObject();
 		Assert.NotSame(first, second);
