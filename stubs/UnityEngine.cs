@@ -102,11 +102,7 @@ namespace UnityEngine
 			{
 				return;
 			}
-			if (self)
-			{
-				self = false;
-				Notify(false);
-			}
+			SetActive(false);
 			dead = true;
 			Engine.Objects.Remove(this);
 		}
