@@ -95,6 +95,10 @@ public class AI_Transitions : MonoBehaviour {
 		Agent.speed = 0;
 		Player_Anim.SetTrigger ("Oye");
 		yield return new WaitForSeconds (1.0f);
+		if (AI_V.Enemy_Detected == false)
+		{
+			yield break;
+		}
 		Agent.speed = 1.0f;
 		Player_Anim.SetFloat ("PlayerDetected", 1.0f);
 		Update_Target ();

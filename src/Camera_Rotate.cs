@@ -10,8 +10,7 @@ public class Camera_Rotate : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// The vertical axis sets the X rotation each frame; the Y and Z arguments are read from
-		// the position values.
-		transform.Rotate (UnityStandardAssets.CrossPlatformInput. CrossPlatformInputManager.GetAxis ("Vertical"), transform.position.y, transform.position.z);
+		// The vertical axis turns the camera about X each frame.
+		transform.Rotate (UnityStandardAssets.CrossPlatformInput. CrossPlatformInputManager.GetAxis ("Vertical"), 0, 0);
 	}
 }

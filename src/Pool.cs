@@ -25,8 +25,7 @@ public class Pool : MonoBehaviour {
 	{
 		for(int i=0;i<ObjectPool.Length;i++)
 		{
-			// A destroyed copy tests false and is replaced with a new inactive one, which is not
-			// handed out in this pass.
+			// A destroyed copy tests false and is replaced with a new one, handed out at once.
 			if(ObjectPool[i])
 			{
 				if(!ObjectPool[i].activeSelf)
@@ -39,8 +38,8 @@ public class Pool : MonoBehaviour {
 			{
 				ObjectPool[i] = (GameObject)Object.Instantiate(ObjectToPool);
 
-				ObjectPool[i].SetActive(false);
-
+				ObjectPool[i].SetActive(true);
+				return ObjectPool[i];
 			}
 		}
 		

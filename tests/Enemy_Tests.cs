@@ -90,6 +90,11 @@ public class Enemy_Tests : Scene_Test
 		Assert.Equal(AI_Transitions.States.Patrol, Enemy.states);
 		Assert.Equal(0, Anim.GetFloat("PlayerDetected"));
 		Assert.Same(Enemy.Final_target, Enemy.AI_CC.target);
+		Player.transform.position = new Vector3(3, 0, 0);
+		Engine.Run(0.5f);
+		Player.transform.position = new Vector3(50, 0, 0);
+		Engine.Run(1);
+		Assert.Equal(0, Anim.GetFloat("PlayerDetected"));
 	}
 
 	[Fact]

@@ -372,9 +372,9 @@ public class Level_Tests : Scene_Test
 		Assert.Null(pool.GetObject());
 		Object.Destroy(first);
 		Engine.Run(0.02f);
-		Assert.Null(pool.GetObject());
 		var fresh = pool.GetObject();
-		Assert.True(fresh != null && fresh != first && fresh != second);
+		Assert.True(fresh != null && fresh != first && fresh != second && fresh.activeSelf);
+		Assert.Null(pool.GetObject());
 	}
 
 	[Fact]
@@ -436,7 +436,7 @@ public class Level_Tests : Scene_Test
 	[Fact]
 	public void Camera_Turns_About_X_By_The_Vertical_Axis()
 	{
-		var camera = Make<Camera_Rotate>("Camera");
+		var camera = Make<Camera_Rotate>("Camera", c => c.transform.position = new Vector3(0, 3, 4));
 		CrossPlatformInputManager.SetAxis("Vertical", 2);
 		Engine.Run(0.1f);
 		CrossPlatformInputManager.SetAxis("Vertical", 0);
