@@ -11,14 +11,14 @@ public class AI_Transitions : MonoBehaviour {
 	public Transform Final_target;
 	private Transform Current_Target;
 	private UnityEngine.NavMeshAgent Agent;
-	private Animator Player_Anim;
+	private Animator Enemy_Anim;
 	public UnityStandardAssets.Characters.ThirdPerson.AICharacterControl AI_CC;
 	public AI_Vision AI_V;
 	private bool Walking;
 
 	// Use this for initialization
 	void Start () {
-		Player_Anim = GetComponent<Animator> ();
+		Enemy_Anim = GetComponent<Animator> ();
 		Agent = GetComponent<UnityEngine.NavMeshAgent> ();
 		StartCoroutine ("Initial_Wait");
 		Update_Target ();
@@ -71,11 +71,11 @@ public class AI_Transitions : MonoBehaviour {
 			// distance no attack starts.
 			if (Agent.remainingDistance < Agent.stoppingDistance) 
 			{
-				Player_Anim.SetBool ("Attack", true);
+				Enemy_Anim.SetBool ("Attack", true);
 			}
 			else 
 			{
-				Player_Anim.SetBool ("Attack", false);
+				Enemy_Anim.SetBool ("Attack", false);
 			}
 		}
 
@@ -83,7 +83,7 @@ public class AI_Transitions : MonoBehaviour {
 		// it was heading for before.
 		if (AI_V.Enemy_Detected == false && states != States.Patrol) 
 		{
-			Player_Anim.SetFloat ("PlayerDetected", 0.0f);
+			Enemy_Anim.SetFloat ("PlayerDetected", 0.0f);
 			states = States.Patrol;
 			Update_Target ();
 		}
@@ -93,14 +93,14 @@ public class AI_Transitions : MonoBehaviour {
 	{
 		// Speed zero freezes the agent for the one-second shout before chasing at speed 1.
 		Agent.speed = 0;
-		Player_Anim.SetTrigger ("Oye");
+		Enemy_Anim.SetTrigger ("Oye");
 		yield return new WaitForSeconds (1.0f);
 		if (AI_V.Enemy_Detected == false)
 		{
 			yield break;
 		}
 		Agent.speed = 1.0f;
-		Player_Anim.SetFloat ("PlayerDetected", 1.0f);
+		Enemy_Anim.SetFloat ("PlayerDetected", 1.0f);
 		Update_Target ();
 	}
 

@@ -31,9 +31,9 @@ public class Stone_Hit : MonoBehaviour
 			{
 				Object_To_Activate[i].SetActive(true);
 			}
-			foreach (GameObject script1 in Object_To_Deactivate)
+			foreach (GameObject obj in Object_To_Deactivate)
 			{
-				script1.SetActive(false);
+				obj.SetActive(false);
 			}
 		}
 	}
