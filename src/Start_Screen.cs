@@ -36,8 +36,7 @@ public class Start_Screen : MonoBehaviour
 			{
 				txt.text += "\n";
 			}
-			string str_Temp = Story[i];
-			foreach (char letter in str_Temp)
+			foreach (char letter in Story[i])
 			{
 				txt.text += letter;
 				// 0.05 seconds per letter plus a 0.75-second pause per line: "Hello" takes 1

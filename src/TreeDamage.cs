@@ -20,20 +20,19 @@ public class TreeDamage : MonoBehaviour
 	/// </summary>
 	public void ApplyCustomDamage()
 	{
-		this.health = this.health - 25;
-		if (this.health < 0)
+		health = health - 25;
+		if (health < 0)
 		{
 			// Add a Rigidbody only if none exists, so the tree never gets two.
-			bool flag = !this.GetComponent<Rigidbody>();
-			if (flag)
+			if (!GetComponent<Rigidbody>())
 			{
-				base.gameObject.AddComponent(typeof(Rigidbody));
+				gameObject.AddComponent(typeof(Rigidbody));
 			}
 			// Unity allows only a convex collider on a moving Rigidbody, so the mesh collider is
 			// swapped for the capsule.
-			base.gameObject.GetComponent<MeshCollider>().enabled = false;
-			base.gameObject.GetComponent<CapsuleCollider>().enabled = true;
-			base.StartCoroutine("DropTree");
+			gameObject.GetComponent<MeshCollider>().enabled = false;
+			gameObject.GetComponent<CapsuleCollider>().enabled = true;
+			StartCoroutine("DropTree");
 		}
 	}
 	
@@ -42,9 +41,9 @@ public class TreeDamage : MonoBehaviour
 		// The tree is destroyed 4 seconds after the falling hit. Angular drag is added after the
 		// first second.
 		yield return new WaitForSeconds(1f);
-		base.gameObject.GetComponent<Rigidbody>().angularDrag = 2f;
+		gameObject.GetComponent<Rigidbody>().angularDrag = 2f;
 		yield return new WaitForSeconds(3f);
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 		yield break;
 	}
 }
