@@ -3,10 +3,6 @@ using System.Collections;
 
 public class Destroy_OnEnable : MonoBehaviour
 {
-	public Destroy_OnEnable()
-	{
-		
-	}
 	void OnEnable()
 	{
 		// Each enable restarts the countdown. Disabling the object within 3 seconds stops the

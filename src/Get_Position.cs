@@ -3,10 +3,6 @@ using UnityEngine;
 public class Get_Position : MonoBehaviour
 {
 	public GameObject Looking;
-	public Get_Position()
-	{
-		
-	}
 	
 	void Start()
 	{

@@ -27,11 +27,6 @@ public class OnEnemyDead : MonoBehaviour
 	public string LooseCondition;
 	public bool ToDestroy;
 	
-	public OnEnemyDead()
-	{
-		
-	}
-	
 	void Start()
 	{
 		

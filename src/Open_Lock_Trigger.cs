@@ -7,10 +7,6 @@ public class Open_Lock_Trigger : MonoBehaviour
 	public GameObject[] ObjectsToActivate;
 	public GameObject[] ObjectsToDeactivate;
 	public LHContainer DoorObj;
-	public Open_Lock_Trigger()
-	{
-		
-	}
 	
 	void Start()
 	{

@@ -8,10 +8,6 @@ public class Player_Hide : MonoBehaviour
 	public GameObject[] Player_Objects, Hide_Objects;
 	public GameObject Inside_Offset, Outside_Offset;
 	
-	public Player_Hide()
-	{
-		
-	}
 	void Start()
 	{
 		

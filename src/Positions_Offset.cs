@@ -3,10 +3,6 @@ using UnityEngine;
 public class Positions_Offset : MonoBehaviour
 {
 	public GameObject Player;
-	public Positions_Offset()
-	{
-		
-	}
 	void OnEnable()
 	{
 		Player_Pos();

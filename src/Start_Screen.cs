@@ -9,10 +9,6 @@ public class Start_Screen : MonoBehaviour
 	public GameObject FadeObj;
 	public bool Use_End;
 	
-	public Start_Screen()
-	{
-		
-	}
 	void OnEnable()
 	{
 		if (!Use_End)

@@ -5,10 +5,6 @@ public class Stone_Hit : MonoBehaviour
 	public GameObject[] Object_To_Activate;
 	public GameObject[] Object_To_Deactivate;
 	
-	public Stone_Hit()
-	{
-		
-	}
 	void Start()
 	{
 		

@@ -8,10 +8,6 @@ public class Suffocation_Timer : MonoBehaviour
 	public int TimeRemaining;
 	int Damage_Time;
 	
-	public Suffocation_Timer()
-	{	
-	}
-	
 	void OnEnable()
 	{
 		// Integer division: 120 seconds gives one 10-point hit every 12 seconds.

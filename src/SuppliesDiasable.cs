@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class SuppliesDiasable : MonoBehaviour
 {
-	public SuppliesDiasable()
-	{
-		
-	}
 	void Start()
 	{	
 	}

@@ -5,10 +5,6 @@ public class TreeDamage : MonoBehaviour
 {
 	int health;
 
-	public TreeDamage()
-	{
-		
-	}
 	void Start()
 	{
 		health = 100;

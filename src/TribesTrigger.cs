@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class TribesTrigger : MonoBehaviour
 {
-	public TribesTrigger()
-	{
-		
-	}
 	
 	void Start()
 	{
