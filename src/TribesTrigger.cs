@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class TribesTrigger : MonoBehaviour
 {
-	
 	void Start()
 	{
 		
